@@ -12,7 +12,7 @@ namespace HIDClass
 		/// SetLastError is on, so a failure inside this call also replaces the error code read by
 		/// GetLastWin32Error.
 		/// </summary>
-		[DllImport("KERNEL32.DLL", SetLastError = true, CharSet = CharSet.Auto)]
+		[DllImport("KERNEL32.DLL", SetLastError = true, CharSet = CharSet.Unicode)]
 		public static extern int FormatMessage(
 			int dwFlags, ref long lpSource, int dwMessageId,
 			int dwLanguageZId, string lpBuffer,

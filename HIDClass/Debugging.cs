@@ -15,7 +15,7 @@ namespace HIDClass
 		[DllImport("KERNEL32.DLL", SetLastError = true, CharSet = CharSet.Unicode)]
 		public static extern int FormatMessage(
 			int dwFlags, ref long lpSource, int dwMessageId,
-			int dwLanguageZId, string lpBuffer,
+			int dwLanguageId, string lpBuffer,
 			int nSize, int Arguments);
 
 		public const System.Int16 FORMAT_MESSAGE_FROM_SYSTEM = 0x1000;
@@ -28,15 +28,15 @@ namespace HIDClass
 
 			// 129 characters while FormatMessage is told 128, leaving room for the terminating
 			// null.
-			functionreturn = new string(Convert.ToChar(0), 129);
+			functionreturn = new string('\0', 129);
 
             // Read first, before any other call with SetLastError can overwrite the code of the
             // call being reported.
             LastDLLError = Marshal.GetLastWin32Error();
 
-			long TempVar = 0 ;
+			long source = 0 ;
 
-			Result = FormatMessage(FORMAT_MESSAGE_FROM_SYSTEM, ref TempVar, LastDLLError, 0, functionreturn, 128, 0);
+			Result = FormatMessage(FORMAT_MESSAGE_FROM_SYSTEM, ref source, LastDLLError, 0, functionreturn, 128, 0);
 
 	
 			// System messages end in CR LF; Result is the character count, so the last two are

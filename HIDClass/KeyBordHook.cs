@@ -101,8 +101,7 @@ namespace HIDClass
 		{
             for (int i = 0; i < SpecialKeyArr.Length; i++)
             {
-                int context = SpecialKeyArr[i];
-                SpecialKey.Add(context);
+                SpecialKey.Add(SpecialKeyArr[i]);
             }
         }
 
@@ -185,7 +184,7 @@ namespace HIDClass
         /// Keys counted as combination keys; they never raise normalcount, so modifiers don't use
         /// up the four normal-key slots.
         /// </summary>
-        private int[] SpecialKeyArr = new int[] { 16, 17, 18, 91, 92 };//组合键
+        private int[] SpecialKeyArr = new int[] { (int)Keys.ShiftKey, (int)Keys.ControlKey, (int)Keys.Menu, (int)Keys.LWin, (int)Keys.RWin };//组合键
         private List<int> SpecialKey = new List<int>();
 		private int KeyboardHookProc(int nCode, int wParam,IntPtr lParam)
 		{
@@ -242,7 +241,7 @@ namespace HIDClass
                                 hkKeyRecordList.Add(keyRecord);
                                 // With delays on, every press is kept, even a repeat, since each
                                 // carries its own delay.
-                                if (!SpecialKey.Exists(var => var == wParam))
+                                if (!SpecialKey.Exists(code => code == wParam))
                                 {
                                     normalcount++;
                                 }
@@ -260,7 +259,7 @@ namespace HIDClass
                             
                                 // normalcount grows even for a repeat that was not stored, so held
                                 // keys still use up the four-key limit.
-                                if (!SpecialKey.Exists(var => var == wParam))
+                                if (!SpecialKey.Exists(code => code == wParam))
                                 {
                                     normalcount++;
                                 }
